@@ -49,6 +49,7 @@ public class GameRoom : MonoBehaviour
 		"a shotgun is obtained.",
 		"a machine gun is obtained.",
 		"a bazooka is obtained.",
+		"a bomb is obtained.",
 	};
 	string[]			m_strpassive=new string[]{
 		"Increase the max bullet.",
@@ -459,7 +460,7 @@ public class GameRoom : MonoBehaviour
 	{
 		define.Instance.PlayWave(audio,m_snd[2]);
 		m_upgrad_confirm_price.text=string.Format("{0}",get_prize(type));
-		m_upgrad_comment.text=define._upgradGunLv[type]>=1?m_strgun[type]:m_strgun2[type];
+		m_upgrad_comment.text=type<5&&define._upgradGunLv[type]>=1?m_strgun[type]:m_strgun2[type];
 			
 		define.Instance.set_collider(m_panel[1].gameObject,false);
 		m_cselecttyype=type;
