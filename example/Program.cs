@@ -22,7 +22,7 @@ public static class Program
 		{ "m_butUpgradeWeaponZero", 4 }, { "m_butUpgradeWeaponLv", 4 },
 	};
 
-	static GameObject level;
+	internal static GameObject level;
 
 	public static void Main()
 	{
