@@ -56,15 +56,19 @@ public static class Program
 	{
 		string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		int frames = 1;
+		Action input = null;
 		if (w.Length == 1 && w[0] == "tap") Engine.tap = true;
-		else if (w.Length == 2 && w[0] == "click") level.SendMessage("OnClickUpGameRun", w[1]);
+		else if (w.Length == 2 && w[0] == "click") input = () => level.SendMessage("OnClickUpGameRun", w[1]);
 		else if (w.Length == 2 && w[0] == "wait") frames = Math.Max(1, (int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) / Step));
 		else if (w.Length == 3 && w[0] == "check")
 		{
-			UICheckbox box = new GameObject(w[1]).AddComponent<UICheckbox>();
-			box.isChecked = w[2] == "on";
-			level.SendMessage("OnActivate", box);
-			UnityEngine.Object.DestroyImmediate(box.gameObject);
+			input = () =>
+			{
+				UICheckbox box = new GameObject(w[1]).AddComponent<UICheckbox>();
+				box.isChecked = w[2] == "on";
+				level.SendMessage("OnActivate", box);
+				UnityEngine.Object.DestroyImmediate(box.gameObject);
+			};
 		}
 		else if (w.Length == 1 && w[0] == "show")
 		{
@@ -75,7 +79,8 @@ public static class Program
 			}
 		}
 		else if (w.Length > 0) Console.WriteLine("unknown command: " + line);
-		for (int i = 0; i < frames; i++) Engine.Frame(Step);
+		Engine.Frame(Step, input);
+		for (int i = 1; i < frames; i++) Engine.Frame(Step);
 	}
 
 	static GameObject Prefab(string path, string tag)

@@ -223,8 +223,8 @@ namespace UnityEngine
 		internal static void Reload() { m_prefs = null; }
 	}
 
-	// The player's loop: Start before a script's first Update, then Update and OnGUI each frame for
-	// active objects; at the frame's end destroyed objects go and a level that was asked for is built.
+	// The player's loop: Start before a script's first Update, then the input, then Update and OnGUI each
+	// frame for active objects; at the frame's end destroyed objects go and a level that was asked for is built.
 	internal static class Engine
 	{
 		internal static List<GameObject> objects = new List<GameObject>();
@@ -236,7 +236,8 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Live() { return objects.Where(o => o.active); }
 
-		internal static void Frame(float seconds)
+		// input stands for the widgets' clicks, which come after the Start calls, as NGUI's do in its Update.
+		internal static void Frame(float seconds, Action input = null)
 		{
 			Time.deltaTime = seconds * Time.timeScale;
 			List<MonoBehaviour> scripts = Live().SelectMany(o => o.comps).OfType<MonoBehaviour>().ToList();
@@ -245,6 +246,7 @@ namespace UnityEngine
 				s.started = true;
 				s.Call("Start");
 			}
+			if (input != null) input();
 			foreach (string message in new[] { "Update", "OnGUI" })
 				foreach (MonoBehaviour s in scripts.Where(s => s.gameObject.active && !s.gameObject.dead)) s.Call(message);
 			tap = false;
