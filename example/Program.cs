@@ -56,10 +56,12 @@ public static class Program
 	{
 		string[] w = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		int frames = 1;
+		float seconds;
 		Action input = null;
 		if (w.Length == 1 && w[0] == "tap") Engine.tap = true;
 		else if (w.Length == 2 && w[0] == "click") input = () => level.SendMessage("OnClickUpGameRun", w[1]);
-		else if (w.Length == 2 && w[0] == "wait") frames = Math.Max(1, (int)Math.Round(float.Parse(w[1], CultureInfo.InvariantCulture) / Step));
+		else if (w.Length == 2 && w[0] == "wait" && float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+			frames = Math.Max(1, (int)Math.Round(seconds / Step));
 		else if (w.Length == 3 && w[0] == "check")
 		{
 			input = () =>

@@ -47,7 +47,7 @@ public class MenuTests
 
 		define._enablemusic = true;
 		Play.Restart(3);
-		Play.Do("click butTutorial0");
+		Play.Do("wait 0.1");
 		Assert.DoesNotContain("music on", Play.Out());
 		Play.Do("check butMusic on", "check butSound on");
 		Assert.Contains("music on", Play.Out());
