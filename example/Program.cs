@@ -37,8 +37,9 @@ public static class Program
 		if (Engine.build == null)
 		{
 			Engine.build = Build;
-			// One mob prefab for each row of data/wmong.
-			for (int kind = 0; kind < 15; kind++) Prefab(string.Format("prefabs/mob{0:00}", kind), "Mob").AddComponent<GEnemy>();
+			// One mob prefab for each row of data/wmong, after its header.
+			int kinds = ((TextAsset)Resources.Load("data/wmong")).text.Trim().Split('\n').Length - 1;
+			for (int kind = 0; kind < kinds; kind++) Prefab(string.Format("prefabs/mob{0:00}", kind), "Mob").AddComponent<GEnemy>();
 			Prefab("prefabs/pig", "Untagged").AddComponent<GPig>();
 			Prefab("prefabs/bomb", "Untagged").AddComponent<Bullets>();
 			for (int no = 0; no < 3; no++) Prefab("prefabs/butTutorial" + no, "butTutorial");
