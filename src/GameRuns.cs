@@ -186,9 +186,10 @@ public class GameRuns: MonoBehaviour{
 	void  set_rushtime() {
 		m_state = 0;
 		read_regeninfo (m_regen.rushno - 1);
+		m_regencount = m_regen.regencount;
 	}
 	void  OnGUI() {
-		if (m_timerdamage > (float)0) {
+		if (m_timerdamage > (float)0 && Event.current.type == EventType.Repaint) {
 			int n       = (int)(m_timerdamage * 100);
 			Vector3 a 	= m_camera2d.transform.position;
             // The shake alternates between two offsets around the rest position (240, -160),

@@ -153,6 +153,10 @@ namespace UnityEngine
 		}
 	}
 
+	// OnGUI is called once a frame, for its repaint.
+	public enum EventType { Repaint }
+	public class Event { public static Event current = new Event(); public EventType type; }
+
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
