@@ -97,20 +97,20 @@ public class GameRuns: MonoBehaviour{
 	}
 	void  sound_screem(int kind) {
 		m_screemkind = 1;
-		if ((((kind == 1) || (kind == 5)) || (kind == 11)) || (kind == 14)) {
+		if (kind == 1 || kind == 5 || kind == 11 || kind == 14) {
 			m_screemkind = 2;
 		} else {
-			if ((kind == 2) || (kind == 12)) {
+			if (kind == 2 || kind == 12) {
 				m_screemkind = 3;
 			}
 		}
 	}
 	void  sound_mobattack(int kind) {
 		m_mobattacksnd = 1;
-		if ((((kind == 1) || (kind == 5)) || (kind == 11)) || (kind == 14)) {
+		if (kind == 1 || kind == 5 || kind == 11 || kind == 14) {
 			m_mobattacksnd = 2;
 		} else {
-			if ((kind == 2) || (kind == 12)) {
+			if (kind == 2 || kind == 12) {
 				m_mobattacksnd = 3;
 			}
 		}
@@ -119,7 +119,7 @@ public class GameRuns: MonoBehaviour{
 		GameObject prefab	= Instantiate(Resources.Load("prefabs/pig")) as GameObject;
 		if (prefab != null) {
 			GPig clt = prefab.GetComponent<GPig>();
-			clt.m_chp = (clt.m_mhp = ((int)(40 * m_regen.chpup)));
+			clt.m_chp = clt.m_mhp = (int)(40 * m_regen.chpup);
 		}
 	}
 	void  create_enemy(int kind) {
@@ -128,14 +128,14 @@ public class GameRuns: MonoBehaviour{
 		if (prefab != null) {
 			GEnemy clt = prefab.GetComponent<GEnemy>();
 			clt.create_client(kind,m_enemycount++,m_mobs[kind].mid);
-			clt.m_atk				= ((int)(m_mobs[kind].Attack * m_regen.atkup));
-			clt.m_chp				= (clt.m_mhp = ((int)(m_mobs[kind].CurrentHp * m_regen.chpup)));
+			clt.m_atk				= (int)(m_mobs[kind].Attack * m_regen.atkup);
+			clt.m_chp				= clt.m_mhp = (int)(m_mobs[kind].CurrentHp * m_regen.chpup);
 			clt.m_speed 			= m_mobs[kind].movespeed;
 			// create_enemy advances m_enemycount twice per spawn (once as the id argument, once
 			// here), so ids skip by two; once it reaches 20000 it wraps back to 11, the same value
 			// the counter starts at.
-			if ((m_enemycount = m_enemycount + 1) >= 20000) {
-				m_enemycount = 0xb;
+			if (++m_enemycount >= 20000) {
+				m_enemycount = 11;
 			}
 		}
 	}
@@ -189,7 +189,7 @@ public class GameRuns: MonoBehaviour{
 		m_regencount = m_regen.regencount;
 	}
 	void  OnGUI() {
-		if (m_timerdamage > (float)0 && Event.current.type == EventType.Repaint) {
+		if (m_timerdamage > 0f && Event.current.type == EventType.Repaint) {
 			int n       = (int)(m_timerdamage * 100);
 			Vector3 a 	= m_camera2d.transform.position;
             // The shake alternates between two offsets around the rest position (240, -160),
@@ -200,7 +200,7 @@ public class GameRuns: MonoBehaviour{
             m_camera2d.transform.position = a;
             
 			m_timerdamage -= Time.deltaTime;
-			if (m_timerdamage <= (float)0) {
+			if (m_timerdamage <= 0f) {
 				m_timerdamage 			= 0f;
 				a.x						= 240.0f;
                 a.y                     = -160.0f;
@@ -220,7 +220,7 @@ public class GameRuns: MonoBehaviour{
 				enable_tutorialno(1);
 			}else{
 				if (define._tutorial2 == 0) {
-					if ((((define._upgradGunLv[1] > 0) || (define._upgradGunLv[2] > 0)) || (define._upgradGunLv[3] > 0)) || (define._upgradGunLv[4] > 0)) {
+					if (define._upgradGunLv[1] > 0 || define._upgradGunLv[2] > 0 || define._upgradGunLv[3] > 0 || define._upgradGunLv[4] > 0) {
 						enable_tutorialno(3);
 					}
 				}
@@ -241,13 +241,13 @@ public class GameRuns: MonoBehaviour{
 			m_mobattacksnd = 0;
 		}
 		m_gctimer += Time.deltaTime;
-		if (m_gctimer > (float)3) {
+		if (m_gctimer > 3f) {
 			m_gctimer = 0f;
 		}
 		if (m_state == 0) {
 			if (m_bossappeartimer > 0f) {
 				m_bossappeartimer -= Time.deltaTime;
-				if (m_bossappeartimer <= (float)0) {
+				if (m_bossappeartimer <= 0f) {
 					m_bossappeartimer = 0f;
 					GameObject prefab = Instantiate(Resources.Load(String.Format("prefabs/mob{0:00}",m_regen.boss))) as GameObject;
 					if (prefab != null) {
@@ -255,24 +255,24 @@ public class GameRuns: MonoBehaviour{
 						GEnemy clt = prefab.GetComponent<GEnemy>();
 						// The boss gets a fixed id and its HP is not scaled by chpup, unlike
 						// regular mobs; only its attack uses atkup.
-						clt.create_client(kind,0x4e1f, 0);
+						clt.create_client(kind,19999, 0);
 						clt.m_atk = (int) (m_mobs[kind].Attack*m_regen.atkup);
-						clt.m_chp = (clt.m_mhp = m_mobs[kind].CurrentHp);
+						clt.m_chp = clt.m_mhp = m_mobs[kind].CurrentHp;
 						clt.m_speed = m_mobs[kind].movespeed;
 					}
 				}
 			}
-			if (m_pigtimer > (float)0) {
+			if (m_pigtimer > 0f) {
 				m_pigtimer -= Time.deltaTime;
-				if (m_pigtimer <= (float)0) {
+				if (m_pigtimer <= 0f) {
 					m_pigtimer = -1f;
 					create_pig();
 				}
 			}
 			m_mob_regentimer	+= Time.deltaTime;
 			if (m_mob_regentimer > m_regen.time) {
-				m_mob_regentimer	= (float)0;
-                if ((m_regen.arrays.Count > 0)&&(define._isclear == 0)){
+				m_mob_regentimer	= 0f;
+                if (m_regen.arrays.Count > 0 && define._isclear == 0){
                     int index = UnityEngine.Random.Range(0, m_regen.arrays.Count);
                     int kind = m_regen.arrays[index];
                     // In a boss wave the drawn entry is never removed, so spawning never exhausts
@@ -294,8 +294,7 @@ public class GameRuns: MonoBehaviour{
 				}else{
 					// The spawn list is empty (or the stage is flagged clear): the wave ends only
 					// when no object tagged "Mob" remains.
-					int ret         = get_mobcount();
-					if (ret <= 0) {
+					if (get_mobcount() <= 0) {
 						// A non-zero rushno loads a follow-up wave (state 4 until set_rushtime
 						// resets state to 0 and reads table row rushno - 1) instead of clearing
 						// the stage.
@@ -336,7 +335,7 @@ public class GameRuns: MonoBehaviour{
 				define.Instance.m_hiteds.Clear();
 			}			
 			m_mob_shouttimer	+= Time.deltaTime;
-			if (m_mob_shouttimer >= (float)10) {
+			if (m_mob_shouttimer >= 10f) {
 				m_mob_shouttimer 	= 0f;
 				define.Instance.PlayWave(audio, m_snd[UnityEngine.Random.Range(0, 3)]);
 			}
@@ -362,7 +361,6 @@ public class GameRuns: MonoBehaviour{
 	}
 	
 	void  read_regeninfo(int stageno) {
-        m_regen = null;
         m_regen = new _Regen();
         GC.Collect();
         GC.WaitForPendingFinalizers();
@@ -419,20 +417,19 @@ public class GameRuns: MonoBehaviour{
 		increase_killcount (clt);
 		// The pig is scheduled at most once: m_pigtimer starts at 0 and becomes -1 after the pig
 		// spawns. It needs at least m_pigappear kills with 70% or more of them head kills.
-		if ((m_pigtimer == (float)0) && (m_regen.arrays.Count > 1)) {
-			if ((m_killno >= m_pigappear) && ((float)m_headkillno >= (float)m_killno * 0.7f)) {
+		if (m_pigtimer == 0f && m_regen.arrays.Count > 1) {
+			if (m_killno >= m_pigappear && m_headkillno >= m_killno * 0.7f) {
 				m_pigtimer = 2.0f;
 			}
 		}
         // Head kills add a bonus on top of the normal kill gold counted in increase_killcount; for
         // example, stage 40 gives 40/20+1 = 3 extra.
-        int gold        = define._stagecu / 20 + 1;
-        m_goldno += gold;
+        m_goldno += define._stagecu / 20 + 1;
 	}
 	void  increase_killcount(GEnemy clt) {
         // Kill gold is 8 plus a third of the stage (for example stage 30 gives 18), halved during
         // a rush wave.
-        int gold        = 8 + define._stagecu / 3;
+        int gold        = TakeGold + define._stagecu / 3;
 		m_killno++;
 		if (m_isrushtime) {
             gold /= 2;
@@ -483,7 +480,7 @@ public class GameRuns: MonoBehaviour{
 	}
 
 	void  onClickBomb() {
-        if ((m_pause)||(m_endgame)) { 
+        if (m_pause || m_endgame) { 
             return;
         }
 		if (define._bombcount > 0) {
@@ -556,11 +553,11 @@ public class GameRuns: MonoBehaviour{
 		}
 	}
 	void  onClickPause() {
-		if ((m_pause || (define._isclear > 0))||(m_endgame)) {
+		if (m_pause || define._isclear > 0 || m_endgame) {
 			return;
 		}
         define.Instance.PlayWave(audio, m_snd[3]);
-		Time.timeScale = (float)0;
+		Time.timeScale = 0f;
         define.Instance.set_collider(m_mainpanel, false);
 		m_pause = true;
 		m_player.SendMessage("set_pause",true, SendMessageOptions.DontRequireReceiver);
