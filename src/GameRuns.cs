@@ -99,20 +99,16 @@ public class GameRuns: MonoBehaviour{
 		m_screemkind = 1;
 		if (kind == 1 || kind == 5 || kind == 11 || kind == 14) {
 			m_screemkind = 2;
-		} else {
-			if (kind == 2 || kind == 12) {
-				m_screemkind = 3;
-			}
+		} else if (kind == 2 || kind == 12) {
+			m_screemkind = 3;
 		}
 	}
 	void  sound_mobattack(int kind) {
 		m_mobattacksnd = 1;
 		if (kind == 1 || kind == 5 || kind == 11 || kind == 14) {
 			m_mobattacksnd = 2;
-		} else {
-			if (kind == 2 || kind == 12) {
-				m_mobattacksnd = 3;
-			}
+		} else if (kind == 2 || kind == 12) {
+			m_mobattacksnd = 3;
 		}
 	}
 	void  create_pig() {
@@ -142,24 +138,18 @@ public class GameRuns: MonoBehaviour{
 	int  compareTo(GObject p1,GObject p2) {
 		if (p1.transform.position.z < p2.transform.position.z) {
 			return -1;
-		} else {
-			if (p1.transform.position.z > p2.transform.position.z) {
-				return 1;
-			}
+		} else if (p1.transform.position.z > p2.transform.position.z) {
+			return 1;
 		}
 		if (p1.transform.position.y < p2.transform.position.y) {
 			return -1;
-		} else {
-			if (p1.transform.position.y > p2.transform.position.y) {
-				return 1;
-			}
+		} else if (p1.transform.position.y > p2.transform.position.y) {
+			return 1;
 		}
 		if (p1.m_idnr < p2.m_idnr) {
 			return -1;
-		} else {
-			if (p1.m_idnr > p2.m_idnr) {
-				return 1;
-			}
+		} else if (p1.m_idnr > p2.m_idnr) {
+			return 1;
 		}
 		return 0;
 	}
@@ -218,11 +208,9 @@ public class GameRuns: MonoBehaviour{
 			m_oncestart = true;
 			if (define._tutorial0 == 0) {
 				enable_tutorialno(1);
-			}else{
-				if (define._tutorial2 == 0) {
-					if (define._upgradGunLv[1] > 0 || define._upgradGunLv[2] > 0 || define._upgradGunLv[3] > 0 || define._upgradGunLv[4] > 0) {
-						enable_tutorialno(3);
-					}
+			}else if (define._tutorial2 == 0) {
+				if (define._upgradGunLv[1] > 0 || define._upgradGunLv[2] > 0 || define._upgradGunLv[3] > 0 || define._upgradGunLv[4] > 0) {
+					enable_tutorialno(3);
 				}
 			}
 		}
@@ -517,39 +505,25 @@ public class GameRuns: MonoBehaviour{
 	void OnClickUpGameRun(String type){
 		if (type.CompareTo("butCloseResult") == 0){
 			onClickCloseResult ();
-		}else{
-			if (type.CompareTo("butBomb") == 0){
-				onClickBomb();
-			}else{
-				if (type.CompareTo ("butPause") == 0) {
-					onClickPause();	
-				}else{
-					if (type.CompareTo ("butResumeGame") == 0) {
-						onClickResumeGame();	
-					}else{
-						if (type.CompareTo ("butGoTitle") == 0) {
-							onClickGoTitle();	
-						}else{
-							if (type.Contains("butTutorial")) {
-								onClickTutorialClose ();
-							}
-						}
-					}				
-				}
-			}
-		}		
+		}else if (type.CompareTo("butBomb") == 0){
+			onClickBomb();
+		}else if (type.CompareTo ("butPause") == 0) {
+			onClickPause();	
+		}else if (type.CompareTo ("butResumeGame") == 0) {
+			onClickResumeGame();	
+		}else if (type.CompareTo ("butGoTitle") == 0) {
+			onClickGoTitle();	
+		}else if (type.Contains("butTutorial")) {
+			onClickTutorialClose ();
+		}
 	} 
 	void OnActivate(UICheckbox check){
 		if (check.name.CompareTo("butMusic") == 0) {
 			onClickMusic(check.isChecked);
-		}else{
-			if (check.name.CompareTo("butSound") == 0) {
-				onClickSound(check.isChecked);
-			}else{
-				if (check.name.CompareTo("butVibrate") == 0) {
-					onClickVibrate(check.isChecked);
-				}
-			}
+		}else if (check.name.CompareTo("butSound") == 0) {
+			onClickSound(check.isChecked);
+		}else if (check.name.CompareTo("butVibrate") == 0) {
+			onClickVibrate(check.isChecked);
 		}
 	}
 	void  onClickPause() {

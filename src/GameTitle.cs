@@ -53,21 +53,19 @@ public class GameTitle: MonoBehaviour{
                 m_option.gameObject.SetActiveRecursively(true);   
 				define.Instance.PlayWave(audio,m_snd[0]);
 			}
-		} else {
-			if (m_state == 3) {
-				m_timer 		+= Time.deltaTime;
-				// The 0.5 s delay stops the touch that opened help from closing it immediately.
-				if (m_timer > 0.5f) {
-					if (Input.touchCount > 0 || Input.GetMouseButtonUp(0)) {
-						m_state 					= 1;
-						m_timer 					= 0;
-						m_panel_option.gameObject.SetActiveRecursively(false);
-                        m_panel_reset.gameObject.SetActiveRecursively(false);
-						m_panel_tutorial.gameObject.SetActiveRecursively(false);
-                        m_panel_main.gameObject.SetActiveRecursively(true);
-					}
+		} else if (m_state == 3) {
+			m_timer 		+= Time.deltaTime;
+			// The 0.5 s delay stops the touch that opened help from closing it immediately.
+			if (m_timer > 0.5f) {
+				if (Input.touchCount > 0 || Input.GetMouseButtonUp(0)) {
+					m_state 					= 1;
+					m_timer 					= 0;
+					m_panel_option.gameObject.SetActiveRecursively(false);
+                    m_panel_reset.gameObject.SetActiveRecursively(false);
+					m_panel_tutorial.gameObject.SetActiveRecursively(false);
+                    m_panel_main.gameObject.SetActiveRecursively(true);
 				}
-            }
+			}
 		}
 	}
 	void  onClickGameStart() {
@@ -147,43 +145,27 @@ public class GameTitle: MonoBehaviour{
 	void  OnClickUpGameRun(string type) {
 		if (type.CompareTo("butStartGame") == 0){
 			onClickGameStart ();
-		}else{
-			if (type.CompareTo("butHelp") == 0){
-				onClickHelp();
-			}else{
-				if (type.CompareTo("butOption") == 0){
-					onClickOption();
-				}else{
-					if (type.CompareTo("butReset") == 0){
-						onClickReset();
-					}else{
-						if (type.CompareTo("butResetYES") == 0){
-							onClickResetYES_NO(0);
-						}else{
-							if (type.CompareTo("butResetNO") == 0){
-								onClickResetYES_NO(1);
-							}else{
-								if (type.CompareTo("butBackOption") == 0){
-									onClickBackOption ();
-								}
-							}
-						}
-					}
-				}
-			}
-		}		
+		}else if (type.CompareTo("butHelp") == 0){
+			onClickHelp();
+		}else if (type.CompareTo("butOption") == 0){
+			onClickOption();
+		}else if (type.CompareTo("butReset") == 0){
+			onClickReset();
+		}else if (type.CompareTo("butResetYES") == 0){
+			onClickResetYES_NO(0);
+		}else if (type.CompareTo("butResetNO") == 0){
+			onClickResetYES_NO(1);
+		}else if (type.CompareTo("butBackOption") == 0){
+			onClickBackOption ();
+		}
 	}
 	void OnActivate(UICheckbox check){
 		if (check.name.CompareTo("butMusic") == 0) {
 			onClickMusic(check.isChecked);
-		}else{
-			if (check.name.CompareTo("butSound") == 0) {
-				onClickSound(check.isChecked);
-			}else{
-				if (check.name.CompareTo("butVibrate") == 0) {
-					onClickVibrate(check.isChecked);					
-				}
-			}
+		}else if (check.name.CompareTo("butSound") == 0) {
+			onClickSound(check.isChecked);
+		}else if (check.name.CompareTo("butVibrate") == 0) {
+			onClickVibrate(check.isChecked);					
 		}
 	}
 }
