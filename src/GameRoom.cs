@@ -31,7 +31,7 @@ public class GameRoom : MonoBehaviour
 	int					m_stageno=0;
 	int					m_previdx;
 	int					m_isAdmob=0;
-	int					m_cselecttyype=0;
+	int					m_cselecttype=0;
 	
 	GameObject			m_loading;
 	GameObject			m_loadingback;
@@ -57,7 +57,7 @@ public class GameRoom : MonoBehaviour
 		"Increase the reload speed.",
 		"Increase the rate of fire.",
 	};
-	int[]				m_buyprize=new int[]{0,500,2000,8000,32000,3000};
+	int[]				m_buyprice=new int[]{0,500,2000,8000,32000,3000};
 	
 	void	OnApplicationFocus(bool focus)
 	{
@@ -239,7 +239,7 @@ public class GameRoom : MonoBehaviour
 			
 			for(int i=0; i<5; i++)
 			{
-				m_upgrad_price_weapon[i].text=get_prize(i).ToString();
+				m_upgrad_price_weapon[i].text=get_price(i).ToString();
 			}
 		}
 		else
@@ -273,7 +273,7 @@ public class GameRoom : MonoBehaviour
 			}
 			for(int i=0; i<4; i++)
 			{
-				m_upgrad_price_passive[i].text=get_prize(i+6).ToString();
+				m_upgrad_price_passive[i].text=get_price(i+6).ToString();
 			}
 		}
 		else
@@ -281,7 +281,7 @@ public class GameRoom : MonoBehaviour
 			m_upgrad_master_passive[0].gameObject.active		=false;
 			m_upgrad_master_passive[1].gameObject.active		=false;
 			m_upgrad_master_passive[2].gameObject.active		=false;
-			m_upgrad_master_passive[3].gameObject.active		=false;;
+			m_upgrad_master_passive[3].gameObject.active		=false;
 		}
 		
 	}
@@ -333,14 +333,14 @@ public class GameRoom : MonoBehaviour
 		
 	}
 	
-	int					get_prize(int type)
+	int					get_price(int type)
 	{
 		int	gold=0;
 		if(type<5)
 		{
 			if(define._upgradGunLv[type]==0)
 			{
-				gold=m_buyprize[type];
+				gold=m_buyprice[type];
 				
 			}
 			else
@@ -370,7 +370,7 @@ public class GameRoom : MonoBehaviour
 		}
 		else if(type==5)
 		{
-			gold=m_buyprize[5];
+			gold=m_buyprice[5];
 		}
 		else
 		{
@@ -388,48 +388,48 @@ public class GameRoom : MonoBehaviour
 
 	void	buy_upgrade()
 	{
-		int	type=m_cselecttyype;
-		bool mmaster=false;
+		int	type=m_cselecttype;
+		bool ismaster=false;
 		if(type<4)
 		{
-			if(define._upgradGunLv[type]>30) mmaster=true;
+			if(define._upgradGunLv[type]>30) ismaster=true;
 		}
 		else if(type==4)
 		{
-			if(define._upgradGunLv[type]>5) mmaster=true;
+			if(define._upgradGunLv[type]>5) ismaster=true;
 		}
 		else if(type==5)
 		{
-			if(define._bombcount>=99) mmaster=true;
+			if(define._bombcount>=99) ismaster=true;
 		}
 		else
 		{
 			int	lv=define._upgradStateLv[type-6];
 			if(type==6)
 			{
-				if(lv>30) mmaster=true;
+				if(lv>30) ismaster=true;
 			}
 			if(type==7)
 			{
-				if(lv>30) mmaster=true;
+				if(lv>30) ismaster=true;
 			}
 			if(type==8)
 			{
-				if(lv>3) mmaster=true;
+				if(lv>3) ismaster=true;
 			}
 			if(type==9)
 			{
-				if(lv>3) mmaster=true;
+				if(lv>3) ismaster=true;
 			}
 		}
 		
-		if(mmaster)
+		if(ismaster)
 		{
 			define.Instance.PlayWave(audio,m_snd[4]);
 			return;
 		}
 		
-		int gold=get_prize(type);
+		int gold=get_price(type);
 		
 		if(define._coin<gold)
 		{
@@ -459,19 +459,19 @@ public class GameRoom : MonoBehaviour
 	void	onClickUpgradWeapon(int	type)
 	{
 		define.Instance.PlayWave(audio,m_snd[2]);
-		m_upgrad_confirm_price.text=string.Format("{0}",get_prize(type));
+		m_upgrad_confirm_price.text=string.Format("{0}",get_price(type));
 		m_upgrad_comment.text=type<5&&define._upgradGunLv[type]>=1?m_strgun[type]:m_strgun2[type];
 			
 		define.Instance.set_collider(m_panel[1].gameObject,false);
-		m_cselecttyype=type;
+		m_cselecttype=type;
 		set_ngui_active(m_panel[6].gameObject,true);
 	}
 		
 	void	onClickUpgradPassive(int type)
 	{
 		define.Instance.PlayWave(audio,m_snd[2]);
-		m_cselecttyype=type+6;
-		m_upgrad_confirm_price.text=string.Format("{0}",get_prize(m_cselecttyype));
+		m_cselecttype=type+6;
+		m_upgrad_confirm_price.text=string.Format("{0}",get_price(m_cselecttype));
 		m_upgrad_comment.text=m_strpassive[type];
 			
 		define.Instance.set_collider(m_panel[2].gameObject,false);

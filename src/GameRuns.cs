@@ -79,7 +79,7 @@ public class GameRuns: MonoBehaviour{
 		define.Instance.PlayBGM (m_bgm);
         m_regencount = m_regen.regencount;
         // The pig becomes eligible after killing 65–85% of the wave's initial spawn count.
-        m_pigappear = (int)(m_regen.arrays.Count * UnityEngine.Random.Range(0.65f, 0.85f));
+        m_pigappear = (int)(m_regen.spawns.Count * UnityEngine.Random.Range(0.65f, 0.85f));
 	}
 	void  enable_tutorialno(int no) {
 		Time.timeScale = 0;
@@ -125,7 +125,7 @@ public class GameRuns: MonoBehaviour{
 			GEnemy clt = prefab.GetComponent<GEnemy>();
 			clt.create_client(kind,m_enemycount++,m_mobs[kind].mid);
 			clt.m_atk				= (int)(m_mobs[kind].Attack * m_regen.atkup);
-			clt.m_chp				= clt.m_mhp = (int)(m_mobs[kind].CurrentHp * m_regen.chpup);
+			clt.m_chp				= clt.m_mhp = (int)(m_mobs[kind].hp * m_regen.chpup);
 			clt.m_speed 			= m_mobs[kind].movespeed;
 			// create_enemy advances m_enemycount twice per spawn (once as the id argument, once
 			// here), so ids skip by two; once it reaches 20000 it wraps back to 11, the same value
@@ -165,7 +165,7 @@ public class GameRuns: MonoBehaviour{
         // Emptying the spawn list makes the stage end once the bombed mobs are gone; the 0.05 s
         // interval makes that check run almost every frame.
         m_regen.time = 0.05f;
-        m_regen.arrays.RemoveRange(0,m_regen.arrays.Count);
+        m_regen.spawns.RemoveRange(0,m_regen.spawns.Count);
         GameObject[] enemys = GameObject.FindGameObjectsWithTag ("Mob");
 		if (enemys.Length > 0) {
 			foreach(GameObject item in enemys) { 
@@ -181,20 +181,20 @@ public class GameRuns: MonoBehaviour{
 	void  OnGUI() {
 		if (m_timerdamage > 0f && Event.current.type == EventType.Repaint) {
 			int n       = (int)(m_timerdamage * 100);
-			Vector3 a 	= m_camera2d.transform.position;
+			Vector3 pos	= m_camera2d.transform.position;
             // The shake alternates between two offsets around the rest position (240, -160),
             // chosen by the remaining time in hundredths; when the time runs out the camera
             // returns exactly to rest.
-            a.x         = (n % 3 == 0)||(n % 5 == 0) ? 238 : 242;
-            a.y         = (n % 3 == 0)||(n % 5 == 0) ? -158 : -162;
-            m_camera2d.transform.position = a;
+            pos.x       = (n % 3 == 0)||(n % 5 == 0) ? 238 : 242;
+            pos.y       = (n % 3 == 0)||(n % 5 == 0) ? -158 : -162;
+            m_camera2d.transform.position = pos;
             
 			m_timerdamage -= Time.deltaTime;
 			if (m_timerdamage <= 0f) {
 				m_timerdamage 			= 0f;
-				a.x						= 240.0f;
-                a.y                     = -160.0f;
-				m_camera2d.transform.position	= a;
+				pos.x						= 240.0f;
+                pos.y                   = -160.0f;
+				m_camera2d.transform.position	= pos;
 			}
 		}		
 	}	
@@ -245,7 +245,7 @@ public class GameRuns: MonoBehaviour{
 						// regular mobs; only its attack uses atkup.
 						clt.create_client(kind,19999, 0);
 						clt.m_atk = (int) (m_mobs[kind].Attack*m_regen.atkup);
-						clt.m_chp = clt.m_mhp = m_mobs[kind].CurrentHp;
+						clt.m_chp = clt.m_mhp = m_mobs[kind].hp;
 						clt.m_speed = m_mobs[kind].movespeed;
 					}
 				}
@@ -260,13 +260,13 @@ public class GameRuns: MonoBehaviour{
 			m_mob_regentimer	+= Time.deltaTime;
 			if (m_mob_regentimer > m_regen.time) {
 				m_mob_regentimer	= 0f;
-                if (m_regen.arrays.Count > 0 && define._isclear == 0){
-                    int index = UnityEngine.Random.Range(0, m_regen.arrays.Count);
-                    int kind = m_regen.arrays[index];
+                if (m_regen.spawns.Count > 0 && define._isclear == 0){
+                    int index = UnityEngine.Random.Range(0, m_regen.spawns.Count);
+                    int kind = m_regen.spawns[index];
                     // In a boss wave the drawn entry is never removed, so spawning never exhausts
                     // the list and the clear branch below is not reached from here.
                     if (define._isbosswave == 0) {
-                        m_regen.arrays.RemoveAt (index);
+                        m_regen.spawns.RemoveAt (index);
                     }
                     create_enemy (kind);
                     if (m_regencount > 0) {
@@ -341,7 +341,7 @@ public class GameRuns: MonoBehaviour{
         for (int i = 1; i < maxrow - 1; i++) {
             MobData item = new MobData();
             item.movespeed = float.Parse (grid[1, i]);
-            item.CurrentHp = Int32.Parse (grid[2, i]);
+            item.hp = Int32.Parse (grid[2, i]);
             item.Attack = Int32.Parse (grid[3, i]);
             item.mid = Int32.Parse (grid[4, i]);
             m_mobs.Add (item);
@@ -357,7 +357,7 @@ public class GameRuns: MonoBehaviour{
         string[,] grid 			= CSVReader.SplitCsvGrid(ta.text);
         int maxrow = grid.GetUpperBound(1);
         // Marks kinds already preloaded; kinds must be below 100 to index it.
-        int[] array             = new int[100];
+        int[] preloaded         = new int[100];
         for (int i = 1; i < maxrow - 1; i++) {			
 			int no 				= int.Parse(grid[0, i]) - 1;
 			// The table is 1-based and the stage number 0-based, so row "1" matches stage 0. Only
@@ -365,24 +365,24 @@ public class GameRuns: MonoBehaviour{
 			// values.
 			if (no == stageno) {
 				// Column 1 holds pairs "kind_count_kind_count"; each kind is added count times, so
-				// "3_5_7_2" gives five 3s and two 7s. An odd number of entries makes ar1[j + 1]
-				// throw.
-				string[] ar1 		= grid[1,i].Split(new char[]{'_'}, StringSplitOptions.RemoveEmptyEntries);
-				int cnt 			= ar1.GetLength(0);
+				// "3_5_7_2" gives five 3s and two 7s. An odd number of entries makes
+				// entries[j + 1] throw.
+				string[] entries	= grid[1,i].Split(new char[]{'_'}, StringSplitOptions.RemoveEmptyEntries);
+				int cnt 			= entries.GetLength(0);
 				if (cnt > 0) {
-					int[] index			= new int[cnt];
-					int[] index1		= new int[cnt];
+					int[] kinds			= new int[cnt];
+					int[] counts		= new int[cnt];
 					for(int j = 0; j < cnt; j += 2) {
-						index[j]		= Int32.Parse(ar1[j]);
-						index1[j]		= Int32.Parse(ar1[j + 1]);
-						for (int x = 0; x < index1[j]; x++) { 							
-							m_regen.arrays.Add(index[j]);
+						kinds[j]		= Int32.Parse(entries[j]);
+						counts[j]		= Int32.Parse(entries[j + 1]);
+						for (int x = 0; x < counts[j]; x++) { 							
+							m_regen.spawns.Add(kinds[j]);
 						}
-                        if (array[index[j]] == 0) { 
-                            array[index[j]] = 1;
+                        if (preloaded[kinds[j]] == 0) { 
+                            preloaded[kinds[j]] = 1;
                             // Each mob prefab is instantiated and destroyed once so its resources
                             // are loaded before the first real spawn.
-                            GameObject preload = Instantiate(Resources.Load(string.Format("prefabs/mob{0:00}", index[j]))) as GameObject;
+                            GameObject preload = Instantiate(Resources.Load(string.Format("prefabs/mob{0:00}", kinds[j]))) as GameObject;
                             DestroyImmediate(preload);
                         }
 					}
@@ -405,7 +405,7 @@ public class GameRuns: MonoBehaviour{
 		increase_killcount (clt);
 		// The pig is scheduled at most once: m_pigtimer starts at 0 and becomes -1 after the pig
 		// spawns. It needs at least m_pigappear kills with 70% or more of them head kills.
-		if (m_pigtimer == 0f && m_regen.arrays.Count > 1) {
+		if (m_pigtimer == 0f && m_regen.spawns.Count > 1) {
 			if (m_killno >= m_pigappear && m_headkillno >= m_killno * 0.7f) {
 				m_pigtimer = 2.0f;
 			}

@@ -14,7 +14,7 @@ public class BattleTests
 		Play.Battle();
 		Assert.Contains("music on", Play.Out());
 		Assert.Equal(15, Play.Get<List<MobData>>("m_mobs").Count);
-		Assert.Equal(6, Play.Get<_Regen>("m_regen").arrays.Count);
+		Assert.Equal(6, Play.Get<_Regen>("m_regen").spawns.Count);
 		Assert.NotNull(GameObject.FindWithTag("butTutorial"));
 		Play.Do("wait 3");
 		Assert.Empty(Play.Mobs());
@@ -36,9 +36,9 @@ public class BattleTests
 		for (int stage = 0; stage < 134; stage++)
 		{
 			Play.Send("read_regeninfo", stage);
-			Assert.NotEmpty(Play.Get<_Regen>("m_regen").arrays);
+			Assert.NotEmpty(Play.Get<_Regen>("m_regen").spawns);
 		}
-		Assert.Equal(3000, Play.Get<List<MobData>>("m_mobs")[14].CurrentHp);
+		Assert.Equal(3000, Play.Get<List<MobData>>("m_mobs")[14].hp);
 		Assert.Equal(5, define.Instance.m_movepartten.Count);
 	}
 
@@ -100,7 +100,7 @@ public class BattleTests
 		Assert.Equal(1, define._bombcount);
 		Assert.Empty(Play.Mobs());
 		Assert.Equal(2, Play.Get<int>("m_killno"));
-		Assert.Empty(Play.Get<_Regen>("m_regen").arrays);
+		Assert.Empty(Play.Get<_Regen>("m_regen").spawns);
 	}
 
 	[Fact]
@@ -122,7 +122,7 @@ public class BattleTests
 		Play.Do("wait 1", "click butBomb", "wait 0.1");
 		Assert.Contains("sound m_snd[8]", Play.Out());
 		Play.Do("wait 2");
-		Assert.Equal(4, Play.Get<_Regen>("m_regen").arrays.Count);
+		Assert.Equal(4, Play.Get<_Regen>("m_regen").spawns.Count);
 		Play.Do("wait 1.2", "click butBomb", "wait 0.1");
 		Assert.Contains("sound m_snd[15]", Play.Out());
 		Assert.Equal(1, define._stageno);

@@ -124,10 +124,10 @@ public class MenuTests
 		define._upgradGunLv = new[] { 3, 0, 2, 2, 2 };
 		define._upgradStateLv = new[] { 3, 2, 1, 3 };
 		int[] prices = new int[10];
-		for (int type = 0; type < 10; type++) prices[type] = (int)Play.Call("get_prize", type);
+		for (int type = 0; type < 10; type++) prices[type] = (int)Play.Call("get_price", type);
 		Assert.Equal(new[] { 500, 500, 600, 1000, 10000, 3000, 900, 400, 10000, 40000 }, prices);
 		define._upgradGunLv = new[] { 1, 2, 0, 0, 0 };
-		Assert.Equal(new[] { 100, 400, 2000, 8000, 32000 }, new[] { 0, 1, 2, 3, 4 }.Select(type => (int)Play.Call("get_prize", type)).ToArray());
+		Assert.Equal(new[] { 100, 400, 2000, 8000, 32000 }, new[] { 0, 1, 2, 3, 4 }.Select(type => (int)Play.Call("get_price", type)).ToArray());
 	}
 
 	[Fact]
